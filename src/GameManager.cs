@@ -111,8 +111,8 @@ public class GameManager : MonoBehaviour
             aiCode.InputSelect();
             input4 = aiCode.currentInput;
 
-            // Copy window: 0.4 * 10 = 4 seconds after the fourth move, measured from the moment it
-            // shows.
+            // Copy window: Timer * 10 is about the seconds the timer bar has left, so the verdict
+            // comes as the bar runs out.
             yield return new WaitForSeconds(Timer * 10);
             // Fewer than four keys in time counts as a loss.
             if (playerScript.playerInputs.Count == 4)
